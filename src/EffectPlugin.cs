@@ -138,9 +138,9 @@ namespace TextPlusEx
 				// Clipping to the current region keeps each pass from painting outside the part it
 				// owns.
 				tg.Clip=new Region(rect);
-				// Order matters: translate to the anchor, then stretch width, then rotate, so
-				// stretch and rotation act around the anchor point.
-				tg.TranslateTransform(drawposiX,drawposiY);
+				// Order matters: translate to the anchor, measured from the selection's top-left corner,
+				// then stretch width, then rotate, so stretch and rotation act around the anchor point.
+				tg.TranslateTransform(bounds.Left+drawposiX,bounds.Top+drawposiY);
 				tg.ScaleTransform(effconf.aspratio,1);
 				float radianstate=(float)effconf.rotate;
 				tg.RotateTransform(radianstate);

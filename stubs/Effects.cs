@@ -41,19 +41,22 @@ namespace PaintDotNet.Effects
 
     public class EffectEnvironmentParameters
     {
-        public EffectEnvironmentParameters(ColorBgra primaryColor)
+        private Rectangle selection;
+
+        public EffectEnvironmentParameters(ColorBgra primaryColor, Rectangle selection = default(Rectangle))
         {
             PrimaryColor = primaryColor;
+            this.selection = selection;
         }
 
         public ColorBgra PrimaryColor { get; }
 
         /// <summary>
-        /// The host selects the whole image, so the selection is the bounds it is asked about.
+        /// The user's selection; with none, the whole image, the bounds it is asked about.
         /// </summary>
         public PdnRegion GetSelection(Rectangle boundingRect)
         {
-            return new PdnRegion(boundingRect);
+            return new PdnRegion(selection.IsEmpty ? boundingRect : selection);
         }
     }
 

@@ -1,4 +1,5 @@
 // Stands in for Paint.NET: the image types that the plugin reads and draws on, with real pixels.
+using System;
 using System.Drawing;
 
 namespace PaintDotNet
@@ -46,7 +47,10 @@ namespace PaintDotNet
     }
 
     public class RenderArgs
+       : IDisposable
     {
+        private Graphics graphics;
+
         public RenderArgs(Surface surface)
         {
             Surface = surface;
@@ -63,13 +67,25 @@ namespace PaintDotNet
         }
 
         /// <summary>
-        /// Draws onto the Surface's own pixels.
+        /// Draws onto the Surface's own pixels; Dispose releases it.
         /// </summary>
         public Graphics Graphics
         {
             get
             {
-                return Graphics.FromImage(Surface.bitmap);
+                if (graphics == null)
+                {
+                    graphics = Graphics.FromImage(Surface.bitmap);
+                }
+                return graphics;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (graphics != null)
+            {
+                graphics.Dispose();
             }
         }
     }

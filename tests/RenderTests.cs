@@ -8,9 +8,10 @@ public class RenderTests
 {
     /// <summary>
     /// Renders onto a 200 by 200 image, white and opaque, the way the host does: one call for each
-    /// region of interest, two horizontal strips unless others are given.
+    /// region of interest, two horizontal strips unless others are given, in the selection, the
+    /// whole image unless one is given.
     /// </summary>
-    private static Surface Render(EffectPluginConfigToken token, params Rectangle[] rois)
+    private static Surface Render(EffectPluginConfigToken token, Rectangle selection = default(Rectangle), params Rectangle[] rois)
     {
         Bitmap image = new Bitmap(200, 200);
         using (Graphics graphics = Graphics.FromImage(image))
@@ -20,7 +21,7 @@ public class RenderTests
         Surface src = new Surface(image);
         Surface dst = new Surface(new Bitmap(200, 200));
         EffectPlugin effect = new EffectPlugin();
-        effect.EnvironmentParameters = new EffectEnvironmentParameters(new ColorBgra { A = 255 });
+        effect.EnvironmentParameters = new EffectEnvironmentParameters(new ColorBgra { A = 255 }, selection);
         if (rois.Length == 0)
         {
             rois = new[] { new Rectangle(0, 0, 200, 100), new Rectangle(0, 100, 200, 100) };
@@ -97,16 +98,22 @@ public class RenderTests
         Assert.Equal(leftOf, ink.Left < anchor - 5);
     }
 
-    [Fact]
-    public void SetPositionAnchorsTheText()
+    /// <summary>
+    /// The position is measured from the selection's top-left corner.
+    /// </summary>
+    [Theory]
+    [InlineData(0, 0)]
+    [InlineData(40, 20)]
+    public void SetPositionAnchorsTheText(int left, int top)
     {
         EffectPluginConfigToken token = Token(0, "Hi");
         token.position = true;
         token.positionX = 60;
         token.positionY = 120;
-        Rectangle ink = Ink(Render(token));
-        Assert.InRange(ink.Left, 60, 66);
-        Assert.InRange(ink.Top, 120, 126);
+        Rectangle selection = new Rectangle(left, top, 200 - left, 200 - top);
+        Rectangle ink = Ink(Render(token, selection, selection));
+        Assert.InRange(ink.Left, left + 60, left + 66);
+        Assert.InRange(ink.Top, top + 120, top + 126);
     }
 
     /// <summary>
@@ -149,7 +156,7 @@ public class RenderTests
     public void PaintsEachRegionOfInterestOnlyInsideItself()
     {
         Rectangle roi = new Rectangle(0, 0, 200, 20);
-        Surface surface = Render(Token(0, "Hi\nthere"), roi);
+        Surface surface = Render(Token(0, "Hi\nthere"), Rectangle.Empty, roi);
         Assert.Equal(roi.Bottom, Ink(surface).Bottom);
         for (int y = roi.Bottom; y < 200; ++y)
         {
