@@ -133,11 +133,12 @@ namespace TextPlusEx
            		// Starts at -1 because each layout increments it before use, making the first line
            		// index 0.
            		int line=-1;
-				Graphics tg=new RenderArgs(dstArgs.Surface).Graphics;
+				RenderArgs tgargs=new RenderArgs(dstArgs.Surface);
+				Graphics tg=tgargs.Graphics;
 				tg.TextRenderingHint=System.Drawing.Text.TextRenderingHint.AntiAlias;
 				// Clipping to the current region keeps each pass from painting outside the part it
 				// owns.
-				tg.Clip=new Region(rect);
+				tg.SetClip(rect);
 				// Order matters: translate to the anchor, measured from the selection's top-left corner,
 				// then stretch width, then rotate, so stretch and rotation act around the anchor point.
 				tg.TranslateTransform(bounds.Left+drawposiX,bounds.Top+drawposiY);
@@ -145,9 +146,9 @@ namespace TextPlusEx
 				float radianstate=(float)effconf.rotate;
 				tg.RotateTransform(radianstate);
 				Font font=new Font(effconf.font,(float)effconf.size);
-				if(effconf.bold&&!effconf.italic)font=new Font(effconf.font,(float)effconf.size,FontStyle.Bold);
-				if(!effconf.bold&&effconf.italic)font=new Font(effconf.font,(float)effconf.size,FontStyle.Italic);
-				if(effconf.bold&&effconf.italic)font=new Font(effconf.font,(float)effconf.size,FontStyle.Bold|FontStyle.Italic);
+				if(effconf.bold&&!effconf.italic){font.Dispose();font=new Font(effconf.font,(float)effconf.size,FontStyle.Bold);}
+				if(!effconf.bold&&effconf.italic){font.Dispose();font=new Font(effconf.font,(float)effconf.size,FontStyle.Italic);}
+				if(effconf.bold&&effconf.italic){font.Dispose();font=new Font(effconf.font,(float)effconf.size,FontStyle.Bold|FontStyle.Italic);}
 
 				StringReader strreader=new StringReader(effconf.tptext);
 				// Default line spacing is 1.5 times the font size, truncated; size 20 gives 30.
@@ -217,6 +218,7 @@ if(effconf.style==1)
 		strformat.LineAlignment=StringAlignment.Near;
 		Point point=new Point(line*munualspace,line*linespace);
 		tg.DrawString(strreader.ReadLine(),font,brush,point,strformat);
+		strformat.Dispose();
 	}
 }
 if(effconf.style==2)
@@ -249,6 +251,7 @@ if(effconf.style==2)
 		strformat.LineAlignment=StringAlignment.Near;
 		Point point=new Point(line*munualspace,line*linespace);
 		tg.DrawString(strreader.ReadLine(),font,brush,point,strformat);
+		strformat.Dispose();
 	}
 }
 if(effconf.style==3)
@@ -332,9 +335,13 @@ if(effconf.style==5)
 		Point point=new Point(line*-linespace-size,line*munualspace);
 		tg.DrawString(strreader.ReadLine(),font,brush,point,strformat);
 	}
+	strformat.Dispose();
 }
 
 				}
+				font.Dispose();
+				brush.Dispose();
+				tgargs.Dispose();
             }
         }
 	}
