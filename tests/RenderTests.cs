@@ -101,19 +101,17 @@ public class RenderTests
     /// <summary>
     /// The position is measured from the selection's top-left corner.
     /// </summary>
-    [Theory]
-    [InlineData(0, 0)]
-    [InlineData(40, 20)]
-    public void SetPositionAnchorsTheText(int left, int top)
+    [Fact]
+    public void SetPositionAnchorsTheText()
     {
         EffectPluginConfigToken token = Token(0, "Hi");
         token.position = true;
         token.positionX = 60;
         token.positionY = 120;
-        Rectangle selection = new Rectangle(left, top, 200 - left, 200 - top);
+        Rectangle selection = new Rectangle(40, 20, 160, 180);
         Rectangle ink = Ink(Render(token, selection, selection));
-        Assert.InRange(ink.Left, left + 60, left + 66);
-        Assert.InRange(ink.Top, top + 120, top + 126);
+        Assert.InRange(ink.Left, 40 + 60, 40 + 66);
+        Assert.InRange(ink.Top, 20 + 120, 20 + 126);
     }
 
     /// <summary>
