@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.IO;
 
@@ -56,7 +55,6 @@ namespace TextPlusEx
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
         {
 
-			PdnRegion selection = EnvironmentParameters.GetSelection(srcArgs.Bounds);
 			EffectPluginConfigToken effconf=(EffectPluginConfigToken)parameters;
             Rectangle bounds = EnvironmentParameters.GetSelection(srcArgs.Surface.Bounds).GetBoundsInt();
 			ColorBgra cb=EnvironmentParameters.PrimaryColor;
@@ -116,8 +114,8 @@ namespace TextPlusEx
 	           		posipercentX=0.95;
 	           		posipercentY=0.05;
            		}
-           		int drawposiX= (int)Math.Round(posipercentX*(double)boundwidth);
-           		int drawposiY= (int)Math.Round(posipercentY*(double)boundheight);
+           		int drawposiX= (int)Math.Round(posipercentX*boundwidth);
+           		int drawposiY= (int)Math.Round(posipercentY*boundheight);
            		// Vertical layout measures X from the right edge, so positionX 10 on a 400-wide
            		// selection anchors at X 390.
            		if(effconf.position&&effconf.style==5)
@@ -143,8 +141,7 @@ namespace TextPlusEx
 				// then stretch width, then rotate, so stretch and rotation act around the anchor point.
 				tg.TranslateTransform(bounds.Left+drawposiX,bounds.Top+drawposiY);
 				tg.ScaleTransform(effconf.aspratio,1);
-				float radianstate=(float)effconf.rotate;
-				tg.RotateTransform(radianstate);
+				tg.RotateTransform(effconf.rotate);
 				Font font=new Font(effconf.font,(float)effconf.size);
 				if(effconf.bold&&!effconf.italic){font.Dispose();font=new Font(effconf.font,(float)effconf.size,FontStyle.Bold);}
 				if(!effconf.bold&&effconf.italic){font.Dispose();font=new Font(effconf.font,(float)effconf.size,FontStyle.Italic);}
@@ -152,7 +149,7 @@ namespace TextPlusEx
 
 				StringReader strreader=new StringReader(effconf.tptext);
 				// Default line spacing is 1.5 times the font size, truncated; size 20 gives 30.
-				if(effconf.lspacecheck)linespace=effconf.linespace; else linespace=(int)((decimal)15*effconf.size/(decimal)10);
+				if(effconf.lspacecheck)linespace=effconf.linespace; else linespace=(int)(15*effconf.size/10);
 				if(effconf.lheadcheck)munualspace=effconf.linehead; else munualspace=0;
 				munualpitch=effconf.munualpitch;
 				// Each layout branch reads exactly one line per loop, so exactly one style branch
@@ -164,7 +161,6 @@ if(effconf.style==0)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		int letter=-1;
 		teststr=strreader.ReadLine();
 		int teststrnum=teststr.Length;
 		string[] tststrarry=new string[teststrnum];
@@ -174,11 +170,10 @@ if(effconf.style==0)
 		}
 		for(int i=0;i<teststrnum;i++)
 		{
-		letter=letter+1;
-		Size tsize=System.Windows.Forms.TextRenderer.MeasureText(tststrarry[i],font);
+		Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
 		// Letters sit at fixed pitch and are centred on their slot by subtracting half their
 		// measured width; indentation grows by linehead for each line.
-		Point point=new Point(line*munualspace+letter*munualpitch-tsize.Width/2,line*linespace);
+		Point point=new Point(line*munualspace+i*munualpitch-tsize.Width/2,line*linespace);
 		tg.DrawString(tststrarry[i],font,brush,point);
 		}
 	}
@@ -193,7 +188,6 @@ if(effconf.style==1)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		int letter=-1;
 		teststr=strreader.ReadLine();
 		int teststrnum=teststr.Length;
 		string[] tststrarry=new string[teststrnum];
@@ -203,11 +197,10 @@ if(effconf.style==1)
 		}
 		for(int i=0;i<teststrnum;i++)
 		{
-		letter=letter+1;
-		Size tsize=System.Windows.Forms.TextRenderer.MeasureText(tststrarry[i],font);
+		Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
 		// Subtracting half the total pitch span centres the row on the anchor: 5 letters at pitch
 		// 26 shift left by 52.
-		Point point=new Point(line*munualspace+letter*munualpitch-tsize.Width/2-munualpitch*(teststrnum-1)/2,line*linespace);
+		Point point=new Point(line*munualspace+i*munualpitch-tsize.Width/2-munualpitch*(teststrnum-1)/2,line*linespace);
 		tg.DrawString(tststrarry[i],font,brush,point);
 		}
 	}
@@ -226,7 +219,6 @@ if(effconf.style==2)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		int letter=-1;
 		teststr=strreader.ReadLine();
 		int teststrnum=teststr.Length;
 		string[] tststrarry=new string[teststrnum];
@@ -236,11 +228,10 @@ if(effconf.style==2)
 		}
 		for(int i=0;i<teststrnum;i++)
 		{
-		letter=letter+1;
 		// Letters are walked from last to first and stepped leftwards, so the line ends at the
 		// anchor.
-		Size tsize=System.Windows.Forms.TextRenderer.MeasureText(tststrarry[teststrnum-i-1],font);
-		Point point=new Point(line*munualspace-letter*munualpitch-tsize.Width/2,line*linespace);
+		Size tsize=TextRenderer.MeasureText(tststrarry[teststrnum-i-1],font);
+		Point point=new Point(line*munualspace-i*munualpitch-tsize.Width/2,line*linespace);
 		tg.DrawString(tststrarry[teststrnum-i-1],font,brush,point);
 		}
 	}
@@ -257,7 +248,6 @@ if(effconf.style==2)
 if(effconf.style==3)
 {
 	line=line+1;
-	int letter=-1;
 	teststr=strreader.ReadLine();
 	int teststrnum=teststr.Length;
 	string[] tststrarry=new string[teststrnum];
@@ -267,8 +257,7 @@ if(effconf.style==3)
 	}
 	for(int i=0;i<teststrnum;i++)
 	{
-	letter=letter+1;
-	Size tsize=System.Windows.Forms.TextRenderer.MeasureText(tststrarry[i],font);
+	Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
 	// A single letter cannot be spread, so it goes to the middle of the spread width; 200 puts it
 	// at 100.
 	if(teststrnum==1)
@@ -288,7 +277,6 @@ if(effconf.style==3)
 if(effconf.style==4)
 {
 	line=line+1;
-	int letter=-1;
 	teststr=strreader.ReadLine();
 	int teststrnum=teststr.Length;
 	string[] tststrarry=new string[teststrnum];
@@ -298,10 +286,9 @@ if(effconf.style==4)
 	}
 	for(int i=0;i<teststrnum;i++)
 	{
-	letter=letter+1;
-	Size tsize=System.Windows.Forms.TextRenderer.MeasureText(tststrarry[i],font);
+	Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
 	// Lines advance to the right by linespace and letters run downwards at the fixed pitch.
-	Point point=new Point(line*linespace-tsize.Width/2,line*munualspace+letter*munualpitch);
+	Point point=new Point(line*linespace-tsize.Width/2,line*munualspace+i*munualpitch);
 	tg.DrawString(tststrarry[i],font,brush,point);
 	}
 }
@@ -312,7 +299,6 @@ if(effconf.style==5)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		int letter=-1;
 		teststr=strreader.ReadLine();
 		int teststrnum=teststr.Length;
 		string[] tststrarry=new string[teststrnum];
@@ -322,11 +308,9 @@ if(effconf.style==5)
 		}
 		for(int i=0;i<teststrnum;i++)
 		{
-		letter=letter+1;
-		Size tsize=System.Windows.Forms.TextRenderer.MeasureText(tststrarry[teststrnum-i-1],font);
 		// Columns advance leftwards from the anchor, offset one font size further left so the
 		// first column ends at the anchor.
-		Point point=new Point(line*-linespace-size,line*munualspace+letter*munualpitch);
+		Point point=new Point(line*-linespace-size,line*munualspace+i*munualpitch);
 		tg.DrawString(tststrarry[i],font,brush,point,strformat);
 		}
 	}

@@ -58,14 +58,6 @@ namespace PaintDotNet
 
         public Surface Surface { get; }
 
-        public Rectangle Bounds
-        {
-            get
-            {
-                return Surface.Bounds;
-            }
-        }
-
         /// <summary>
         /// Draws onto the Surface's own pixels; Dispose releases it.
         /// </summary>
