@@ -58,10 +58,10 @@ namespace TextPlusEx
 			EffectPluginConfigToken effconf=(EffectPluginConfigToken)parameters;
             Rectangle bounds = EnvironmentParameters.GetSelection(srcArgs.Surface.Bounds).GetBoundsInt();
 			ColorBgra cb=EnvironmentParameters.PrimaryColor;
-			string teststr="";
+			string linetext="";
 			int linespace=30;
 			int munualpitch=26;
-			int munualspace=0;
+			int linehead=0;
 			int size=(int)effconf.size;
 			double posipercentX=0;
 			double posipercentY=0;
@@ -150,7 +150,7 @@ namespace TextPlusEx
 				StringReader strreader=new StringReader(effconf.tptext);
 				// Default line spacing is 1.5 times the font size, truncated; size 20 gives 30.
 				if(effconf.lspacecheck)linespace=effconf.linespace; else linespace=(int)(15*effconf.size/10);
-				if(effconf.lheadcheck)munualspace=effconf.linehead; else munualspace=0;
+				if(effconf.lheadcheck)linehead=effconf.linehead; else linehead=0;
 				munualpitch=effconf.munualpitch;
 				// Each layout branch reads exactly one line per loop, so exactly one style branch
 				// must run per pass.
@@ -161,25 +161,25 @@ if(effconf.style==0)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		teststr=strreader.ReadLine();
-		int teststrnum=teststr.Length;
-		string[] tststrarry=new string[teststrnum];
-		for(int i=0;i<teststrnum;i++)
+		linetext=strreader.ReadLine();
+		int lettercount=linetext.Length;
+		string[] letters=new string[lettercount];
+		for(int i=0;i<lettercount;i++)
 		{
-			 tststrarry[i]=teststr.Substring(i,1);
+			 letters[i]=linetext.Substring(i,1);
 		}
-		for(int i=0;i<teststrnum;i++)
+		for(int i=0;i<lettercount;i++)
 		{
-		Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
+		Size tsize=TextRenderer.MeasureText(letters[i],font);
 		// Letters sit at fixed pitch and are centred on their slot by subtracting half their
 		// measured width; indentation grows by linehead for each line.
-		Point point=new Point(line*munualspace+i*munualpitch-tsize.Width/2,line*linespace);
-		tg.DrawString(tststrarry[i],font,brush,point);
+		Point point=new Point(line*linehead+i*munualpitch-tsize.Width/2,line*linespace);
+		tg.DrawString(letters[i],font,brush,point);
 		}
 	}
 	if(!effconf.mpitchcheck)
 	{
-		Point point=new Point(line*munualspace,line*linespace);
+		Point point=new Point(line*linehead,line*linespace);
 		tg.DrawString(strreader.ReadLine(),font,brush,point);
 	}
 }
@@ -188,20 +188,20 @@ if(effconf.style==1)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		teststr=strreader.ReadLine();
-		int teststrnum=teststr.Length;
-		string[] tststrarry=new string[teststrnum];
-		for(int i=0;i<teststrnum;i++)
+		linetext=strreader.ReadLine();
+		int lettercount=linetext.Length;
+		string[] letters=new string[lettercount];
+		for(int i=0;i<lettercount;i++)
 		{
-			 tststrarry[i]=teststr.Substring(i,1);
+			 letters[i]=linetext.Substring(i,1);
 		}
-		for(int i=0;i<teststrnum;i++)
+		for(int i=0;i<lettercount;i++)
 		{
-		Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
+		Size tsize=TextRenderer.MeasureText(letters[i],font);
 		// Subtracting half the total pitch span centres the row on the anchor: 5 letters at pitch
 		// 26 shift left by 52.
-		Point point=new Point(line*munualspace+i*munualpitch-tsize.Width/2-munualpitch*(teststrnum-1)/2,line*linespace);
-		tg.DrawString(tststrarry[i],font,brush,point);
+		Point point=new Point(line*linehead+i*munualpitch-tsize.Width/2-munualpitch*(lettercount-1)/2,line*linespace);
+		tg.DrawString(letters[i],font,brush,point);
 		}
 	}
 	if(!effconf.mpitchcheck)
@@ -209,7 +209,7 @@ if(effconf.style==1)
 		StringFormat strformat=new StringFormat();
 		strformat.Alignment=StringAlignment.Center;
 		strformat.LineAlignment=StringAlignment.Near;
-		Point point=new Point(line*munualspace,line*linespace);
+		Point point=new Point(line*linehead,line*linespace);
 		tg.DrawString(strreader.ReadLine(),font,brush,point,strformat);
 		strformat.Dispose();
 	}
@@ -219,20 +219,20 @@ if(effconf.style==2)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		teststr=strreader.ReadLine();
-		int teststrnum=teststr.Length;
-		string[] tststrarry=new string[teststrnum];
-		for(int i=0;i<teststrnum;i++)
+		linetext=strreader.ReadLine();
+		int lettercount=linetext.Length;
+		string[] letters=new string[lettercount];
+		for(int i=0;i<lettercount;i++)
 		{
-			 tststrarry[i]=teststr.Substring(i,1);
+			 letters[i]=linetext.Substring(i,1);
 		}
-		for(int i=0;i<teststrnum;i++)
+		for(int i=0;i<lettercount;i++)
 		{
 		// Letters are walked from last to first and stepped leftwards, so the line ends at the
 		// anchor.
-		Size tsize=TextRenderer.MeasureText(tststrarry[teststrnum-i-1],font);
-		Point point=new Point(line*munualspace-i*munualpitch-tsize.Width/2,line*linespace);
-		tg.DrawString(tststrarry[teststrnum-i-1],font,brush,point);
+		Size tsize=TextRenderer.MeasureText(letters[lettercount-i-1],font);
+		Point point=new Point(line*linehead-i*munualpitch-tsize.Width/2,line*linespace);
+		tg.DrawString(letters[lettercount-i-1],font,brush,point);
 		}
 	}
 	if(!effconf.mpitchcheck)
@@ -240,7 +240,7 @@ if(effconf.style==2)
 		StringFormat strformat=new StringFormat();
 		strformat.Alignment=StringAlignment.Far;
 		strformat.LineAlignment=StringAlignment.Near;
-		Point point=new Point(line*munualspace,line*linespace);
+		Point point=new Point(line*linehead,line*linespace);
 		tg.DrawString(strreader.ReadLine(),font,brush,point,strformat);
 		strformat.Dispose();
 	}
@@ -248,48 +248,48 @@ if(effconf.style==2)
 if(effconf.style==3)
 {
 	line=line+1;
-	teststr=strreader.ReadLine();
-	int teststrnum=teststr.Length;
-	string[] tststrarry=new string[teststrnum];
-	for(int i=0;i<teststrnum;i++)
+	linetext=strreader.ReadLine();
+	int lettercount=linetext.Length;
+	string[] letters=new string[lettercount];
+	for(int i=0;i<lettercount;i++)
 	{
-		 tststrarry[i]=teststr.Substring(i,1);
+		 letters[i]=linetext.Substring(i,1);
 	}
-	for(int i=0;i<teststrnum;i++)
+	for(int i=0;i<lettercount;i++)
 	{
-	Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
+	Size tsize=TextRenderer.MeasureText(letters[i],font);
 	// A single letter cannot be spread, so it goes to the middle of the spread width; 200 puts it
 	// at 100.
-	if(teststrnum==1)
+	if(lettercount==1)
 	{
-		Point point=new Point(line*munualspace+effconf.equalspace/2-tsize.Width/2,line*linespace);
-		tg.DrawString(tststrarry[i],font,brush,point);
+		Point point=new Point(line*linehead+effconf.equalspace/2-tsize.Width/2,line*linespace);
+		tg.DrawString(letters[i],font,brush,point);
 	}
 	else
 	{
 		// First letter at 0 and last at equalspace, the rest evenly between; 5 letters over 200
 		// sit 50 apart.
-		Point point=new Point(line*munualspace+i*effconf.equalspace/(teststrnum-1)-tsize.Width/2,line*linespace);
-		tg.DrawString(tststrarry[i],font,brush,point);
+		Point point=new Point(line*linehead+i*effconf.equalspace/(lettercount-1)-tsize.Width/2,line*linespace);
+		tg.DrawString(letters[i],font,brush,point);
 	}
 	}
 }
 if(effconf.style==4)
 {
 	line=line+1;
-	teststr=strreader.ReadLine();
-	int teststrnum=teststr.Length;
-	string[] tststrarry=new string[teststrnum];
-	for(int i=0;i<teststrnum;i++)
+	linetext=strreader.ReadLine();
+	int lettercount=linetext.Length;
+	string[] letters=new string[lettercount];
+	for(int i=0;i<lettercount;i++)
 	{
-		 tststrarry[i]=teststr.Substring(i,1);
+		 letters[i]=linetext.Substring(i,1);
 	}
-	for(int i=0;i<teststrnum;i++)
+	for(int i=0;i<lettercount;i++)
 	{
-	Size tsize=TextRenderer.MeasureText(tststrarry[i],font);
+	Size tsize=TextRenderer.MeasureText(letters[i],font);
 	// Lines advance to the right by linespace and letters run downwards at the fixed pitch.
-	Point point=new Point(line*linespace-tsize.Width/2,line*munualspace+i*munualpitch);
-	tg.DrawString(tststrarry[i],font,brush,point);
+	Point point=new Point(line*linespace-tsize.Width/2,line*linehead+i*munualpitch);
+	tg.DrawString(letters[i],font,brush,point);
 	}
 }
 if(effconf.style==5)
@@ -299,24 +299,24 @@ if(effconf.style==5)
 	line=line+1;
 	if(effconf.mpitchcheck)
 	{
-		teststr=strreader.ReadLine();
-		int teststrnum=teststr.Length;
-		string[] tststrarry=new string[teststrnum];
-		for(int i=0;i<teststrnum;i++)
+		linetext=strreader.ReadLine();
+		int lettercount=linetext.Length;
+		string[] letters=new string[lettercount];
+		for(int i=0;i<lettercount;i++)
 		{
-			 tststrarry[i]=teststr.Substring(i,1);
+			 letters[i]=linetext.Substring(i,1);
 		}
-		for(int i=0;i<teststrnum;i++)
+		for(int i=0;i<lettercount;i++)
 		{
 		// Columns advance leftwards from the anchor, offset one font size further left so the
 		// first column ends at the anchor.
-		Point point=new Point(line*-linespace-size,line*munualspace+i*munualpitch);
-		tg.DrawString(tststrarry[i],font,brush,point,strformat);
+		Point point=new Point(line*-linespace-size,line*linehead+i*munualpitch);
+		tg.DrawString(letters[i],font,brush,point,strformat);
 		}
 	}
 	if(!effconf.mpitchcheck)
 	{
-		Point point=new Point(line*-linespace-size,line*munualspace);
+		Point point=new Point(line*-linespace-size,line*linehead);
 		tg.DrawString(strreader.ReadLine(),font,brush,point,strformat);
 	}
 	strformat.Dispose();
